@@ -253,24 +253,26 @@ namespace BookKeeping
         }
 
         /// <summary>
-        /// Removes every row for the given date. A null date is sent as an empty string.
+        /// Removes every row for the given date and returns how many. A null date is sent as an
+        /// empty string.
         /// </summary>
-        public void SQL_dbDeleteSelectedDateAppointmentFromSQL(SqlConnection CONN, string tableName, string date)
+        public int SQL_dbDeleteSelectedDateAppointmentFromSQL(SqlConnection CONN, string tableName, string date)
         {
+            int nRows = 0;
             try
             {
                 if (CONN.State == ConnectionState.Open)
                 {
                     SqlCommand myCommand = new SqlCommand("DELETE FROM " + tableName + " WHERE date = @date", CONN);
                     myCommand.Parameters.AddWithValue("@date", (object)date ?? string.Empty);
-                    myCommand.ExecuteNonQuery();
+                    nRows = myCommand.ExecuteNonQuery();
                 }
             }
             catch 
             {
                 throw;
             }
-           
+            return nRows;
         }
     }
 }

@@ -248,8 +248,12 @@ namespace BookKeeping
                 string sPhone = SalonPhone.Replace("-", "").Trim();
                 string PATH = "USA/OnlineAppt/Stores/" + sPhone + "/";
 
-                // Unlike the other reads, no client is created here. This relies on firebaseClient
-                // having been set by an earlier call on the same instance.
+                firebaseClient = new FirebaseClient(firebaseConfig);
+                if (firebaseClient == null)
+                {
+                    MessageBox.Show("Database is not connected");
+                }
+
                 FirebaseResponse response = await firebaseClient.GetTaskAsync(PATH);
 
                 if (response.Body != "null")
