@@ -192,8 +192,8 @@ namespace BookKeeping
             //--------------------Set up format---------
             dataGridViewAppointment.CellClick += new DataGridViewCellEventHandler(dataGridViewAppointment_CellContentClick);
             dataGridViewAppointment.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(dataGridViewAppointment_ColumnHeaderLeftMouseClick);
-            // Every change to the picker text reloads the whole day from the host.
-            AppointmentDateTimePicker.TextChanged += new EventHandler(AppointmentDateTimePicker_CloseUp);
+            // Every change to the picker's date reloads the whole day from the host.
+            AppointmentDateTimePicker.ValueChanged += new EventHandler(AppointmentDateTimePicker_CloseUp);
 
             // Hide telephone number
             if (userConfig_msg.hidePhoneNumber)
@@ -719,7 +719,7 @@ namespace BookKeeping
         private void bigBtn_Click(object sender, EventArgs e)
         {
             this.Visible = false;
-            // Setting Value raises TextChanged, which reloads the grid, and Refresh_Click below
+            // Setting Value raises ValueChanged, which reloads the grid, and Refresh_Click below
             // loads it again.
             this.AppointmentDateTimePicker.Value = BigCalendarPanel_dialog.createMonthlyCalendarPanel_dialog();
             Refresh_Click(sender, e);

@@ -64,7 +64,12 @@ namespace BookKeeping.Tests
             {
                 try { body(); }
                 catch (Exception ex) { error = ex; }
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) { form.Dispose(); }
+                // Dialogs first, while their owners live: a dialog left to the finalizer lays out
+                // its disposed owner.
+                Ui.Settle();
+                Form[] dialogs;
+                lock (answers) { dialogs = seen.ToArray(); }
+                foreach (Form form in dialogs.Concat(Application.OpenForms.Cast<Form>()).ToArray()) { form.Dispose(); }
                 done = true;
             });
             // Dialogs can come from any thread, so they are answered on their own thread.
@@ -85,10 +90,13 @@ namespace BookKeeping.Tests
             catch (InvalidOperationException) { return; }
             foreach (Form form in forms)
             {
-                if (!form.Modal || !form.Visible || !form.IsHandleCreated || seen.Contains(form)) { continue; }
-                seen.Add(form);
+                if (!form.Modal || !form.Visible || !form.IsHandleCreated) { continue; }
                 Action<Form> answer = null;
-                lock (answers) { if (answers.Count > 0) { answer = answers.Dequeue(); } }
+                lock (answers)
+                {
+                    if (!seen.Add(form)) { continue; }
+                    if (answers.Count > 0) { answer = answers.Dequeue(); }
+                }
                 form.BeginInvoke(new Action(() =>
                 {
                     try
