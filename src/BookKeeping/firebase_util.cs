@@ -249,11 +249,6 @@ namespace BookKeeping
                 string PATH = "USA/OnlineAppt/Stores/" + sPhone + "/";
 
                 firebaseClient = new FirebaseClient(firebaseConfig);
-                if (firebaseClient == null)
-                {
-                    MessageBox.Show("Database is not connected");
-                }
-
                 FirebaseResponse response = await firebaseClient.GetTaskAsync(PATH);
 
                 if (response.Body != "null")
