@@ -79,7 +79,10 @@ namespace BookKeeping
             Task.Run(call).Wait();
         }
 
-        string getSalonPhone()
+        /// <summary>
+        /// The salon record's phone digits, the key of its online data.
+        /// </summary>
+        public string getSalonPhone()
         {
             salonRecDef[] salonRec = new salonRecDef[1];
             Appointment_Utilities.getCompanyInformationFromSQL(Global.startDir, salonRec);
@@ -202,7 +205,15 @@ namespace BookKeeping
                 if (Appointment_Utilities.addAMPMto_apptTime(computeDGVTimeColValue(i)) == servicesTime) { row = i; break; }
             }
             if (col < 0 || row < 0) { return; }
+            paintBlock(DGV, row, col, custName, custPhone, services, n15min, paint);
+        }
 
+        /// <summary>
+        /// A booking's block from row on: "Name:client;phone", then "Service:service", each of its
+        /// rows painted, cut at the grid's end.
+        /// </summary>
+        void paintBlock(DataGridView DGV, int row, int col, string custName, string custPhone, string services, int n15min, Action<DataGridViewCell> paint)
+        {
             for (int k = 0; k < n15min && row + k < DGV.RowCount; k++)
             {
                 DataGridViewCell cell = DGV.Rows[row + k].Cells[col];
@@ -340,12 +351,7 @@ namespace BookKeeping
             }
 
             Color color = getColorCodeByCheckBoxName(service.Name);
-            for (int k = 0; k < N15MIN_OF_APPT; k++)
-            {
-                DGV.Rows[row + k].Cells[colIndex].Style.BackColor = color;
-            }
-            DGV.Rows[row].Cells[colIndex].Value = "Name:" + name + ";" + phone;
-            DGV.Rows[row + 1].Cells[colIndex].Value = "Service:" + service.Text;
+            paintBlock(DGV, row, colIndex, name, phone, service.Text, N15MIN_OF_APPT, cell => cell.Style.BackColor = color);
 
             string salonPhone = getSalonPhone();
             string techName = DGV.Columns[colIndex].HeaderText;

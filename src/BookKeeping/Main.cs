@@ -11,7 +11,6 @@ namespace BookKeeping
     /// </summary>
     public class Main : Form
     {
-        Appointment_Utilities Appointment_Utilities = new Appointment_Utilities();
         Utilities Utilities = new Utilities();
         Global Global = new Global();
 
@@ -50,11 +49,9 @@ namespace BookKeeping
         /// </summary>
         void AppointmentBtn_Click(object sender, EventArgs e)
         {
-            salonRecDef[] salonRec = new salonRecDef[1];
-            Appointment_Utilities.getCompanyInformationFromSQL(Global.startDir, salonRec);
-            string salonPhone = Utilities.keepOnlyNumeric(salonRec[0].tel);
-            string dateStr = DateTime.Today.ToString("yyyy-MM-dd");
             Appointment_Handler handler = new Appointment_Handler();
+            string salonPhone = handler.getSalonPhone();
+            string dateStr = DateTime.Today.ToString("yyyy-MM-dd");
 
             apptOnlineStoreInfoRecDef storeInfo = Task.Run(() => handler.get_storeApptEmpNameHrsAndMenuInfo(salonPhone)).Result;
             if (storeInfo.Emp == null || storeInfo.Menu == null)
