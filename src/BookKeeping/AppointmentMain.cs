@@ -376,8 +376,8 @@ namespace BookKeeping
             String mySelect = Appointment_Handler.AppointmentAddNewEmpDialog();
             if (mySelect != "") 
             {
-                // Several names can be added at once, separated by commas.
-                String[] EmpArr = mySelect.Split(new char[] { ',' });
+                // Several names can be added at once, separated by commas; each is trimmed.
+                String[] EmpArr = mySelect.Split(new char[] { ',' }).Select(name => name.Trim()).ToArray();
                 String[] name_array = FileUtilities.readFile(DirPath.appointmentEmployeeFileDirPath, "ApptEmpRec.txt");
                 for (int i = 0; i < EmpArr.Length; i++)
                 {
@@ -388,8 +388,7 @@ namespace BookKeeping
                         for (int j = 0; j < name_array.Length; j++)
                         {
                             // name_array is read once before the loop, so a name given twice in
-                            // one input is appended twice. Names are not trimmed, so " Ann" and
-                            // "Ann" count as different.
+                            // one input is appended twice.
                             if (EmpArr[i] == name_array[j]) { chgFlag = false; break; }
                         }
                     }

@@ -250,7 +250,7 @@ namespace BookKeeping.Tests
                 string file = new Utilities().getCurrentDirPaths(Global.startDir, DateTime.Today).appointmentEmployeeFileDirPath + @"\ApptEmpRec.txt";
                 string emps = "USA/OnlineAppt/Stores/" + Ui.SalonPhone + "/Emps";
 
-                Ui.Answer(Ui.Press("Add more names"), Ui.Type("Dan,Eve"), Ui.Says("Need close and open", "OK"));
+                Ui.Answer(Ui.Press("Add more names"), Ui.Type("Dan, Eve"), Ui.Says("Need close and open", "OK"));
                 ClickHeader(1);
                 Assert.Equal(new[] { "Dan", "Eve" }, File.ReadAllLines(file));
                 Assert.Equal("Dan;Eve", (string)Ui.Online(emps));
