@@ -34,7 +34,7 @@ namespace FireSharp.Interfaces
     public interface IFirebaseClient
     {
         Task<FirebaseResponse> GetTaskAsync(string path);
-        Task<FirebaseResponse> SetTaskAsync(string path, object data);
+        Task<FirebaseResponse> UpdateTaskAsync(string path, object data);
         Task<FirebaseResponse> DeleteTaskAsync(string path);
     }
 }
@@ -93,9 +93,10 @@ namespace FireSharp
         }
 
         /// <summary>
-        /// Each key of the dictionary is a path below path; the other nodes stay as they are.
+        /// A multi-path update: each key of the dictionary is a path below path; the other nodes
+        /// stay as they are.
         /// </summary>
-        public Task<FirebaseResponse> SetTaskAsync(string path, object data)
+        public Task<FirebaseResponse> UpdateTaskAsync(string path, object data)
         {
             lock (fileLock)
             {

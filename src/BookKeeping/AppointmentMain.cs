@@ -470,8 +470,9 @@ namespace BookKeeping
                     if ((colIndex > 0 & rowIndex >= 0))
                     {
                         String path = AppDirPath;
-                        this.SQL_dbAppointment.SQL_dbConnectAndOpen(path);
+                        SqlConnection con = this.SQL_dbAppointment.SQL_dbConnectAndOpen(path);
                         Appointment_Handler.checkAndMakeAppointment_forSlave(dataGridViewAppointment, rowIndex, colIndex, MenusChkB, AppointmentTimeCBx, AppointmentDateTimePicker, this.MainDirPath);
+                        this.SQL_dbAppointment.SQL_dbClose(con);
                     }
                     Console.WriteLine("Only Left Click");
                 }
@@ -513,7 +514,7 @@ namespace BookKeeping
                     String path = AppDirPath;
                     SqlConnection myCon = this.SQL_dbAppointment.SQL_dbConnectAndOpen(path);
                     // The label text is the date key for the delete. Rows are cleared only if the
-                    // delete did not throw, and errors go only to the console.
+                    // delete did not throw; an error is shown.
                     this.SQL_dbAppointment.SQL_dbDeleteSelectedDateAppointmentFromSQL(myCon, Global.AppointmentTable, AppointmentDateLabel.Text);
                     dataGridViewAppointment.Rows.Clear();
                     this.SQL_dbAppointment.SQL_dbClose(myCon);
@@ -521,6 +522,7 @@ namespace BookKeeping
                 catch (Exception ne)
                 {
                     Console.WriteLine("ERROR:Appment Page Delete " + ne);
+                    MessageBox.Show("Error: Delete This Day Appointment " + ne.Message);
                 }
             }
         }
@@ -644,11 +646,9 @@ namespace BookKeeping
                         highlightBounds.Height = e.CellBounds.Height - 5;
 
                         var beforeText = text.Substring(0, index);
-                        // DGV_ROW_HEIGH_POS is used as a character count. The text must hold at
-                        // least 11 characters from the first ';' or Substring throws. For example,
-                        // "Ann;5551234567" has the ';' at 3 and a length of 14, so 3 + 11 = 14
-                        // just fits.
-                        var foundText = text.Substring(index, DGV_ROW_HEIGH_POS);
+                        // DGV_ROW_HEIGH_POS is used as a character count: up to 11 characters
+                        // from the first ';', fewer when the text ends sooner.
+                        var foundText = text.Substring(index, Math.Min(DGV_ROW_HEIGH_POS, text.Length - index));
 
                         Size beforeSize = TextRenderer.MeasureText(e.Graphics, beforeText, e.CellStyle.Font, e.CellBounds.Size);
                         Size foundSize = TextRenderer.MeasureText(e.Graphics, foundText, e.CellStyle.Font, e.CellBounds.Size);

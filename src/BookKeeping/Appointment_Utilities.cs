@@ -72,9 +72,9 @@ namespace BookKeeping
         /// <summary>
         /// Each line is one carrier as comma-separated name=value pairs. The file is read twice,
         /// once to count lines and once to parse. Lines past MAX_N_CARRIERS are read but not
-        /// stored, and N_Carriers is capped at that limit. A line without a comma or '=' throws,
-        /// and nothing here catches it. If the file is missing, N_Carriers and the array are left
-        /// unchanged.
+        /// stored, and N_Carriers is capped at that limit. A line without its three fields or an
+        /// '=' in each throws, and nothing here catches it. If the file is missing, N_Carriers and
+        /// the array are left unchanged.
         /// </summary>
         public void carrier_setup()
         {
@@ -92,7 +92,7 @@ namespace BookKeeping
                     // containing '=' is cut short.
                     string[] name = columns[0].Split('=');
                     string[] sms = columns[1].Split('=');
-                    string[] mms = columns[1].Split('=');
+                    string[] mms = columns[2].Split('=');
                     if (cnt < MAX_N_CARRIERS)
                     {
                         CarrierGateway[cnt].Carrier = name[1].Trim();
@@ -319,8 +319,8 @@ namespace BookKeeping
         }
         /// <summary>
         /// Hours 1 to 7 are taken as afternoon (13 to 19), while 8 to 12 are kept, so 12 means
-        /// noon. For example, "3:15" gives "03:15 PM" and "9:00" gives "09:00 AM". The AM/PM text
-        /// follows the current culture.
+        /// noon. For example, "3:15" gives "03:15 PM" and "9:00" gives "09:00 AM", whatever the
+        /// machine's culture, as the online times are written so.
         /// </summary>
         public string addAMPMto_apptTime(string apptTimeIn)
         {
@@ -334,7 +334,7 @@ namespace BookKeeping
             TimeSpan ts = new TimeSpan(hour, min, 0);
             DateTime targetTime = DateTime.Today.Add(ts);
 
-            return targetTime.ToString("hh:mm tt");
+            return targetTime.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
         }
 
 
@@ -639,7 +639,7 @@ namespace BookKeeping
         /// Reads in 2048-byte chunks until checResp sees BAD, OK or NO in the text so far, or until
         /// more than 2048 bytes have arrived. For a longer response, the rest stays on the stream
         /// and is returned by the next call. Bytes are decoded as ASCII, so non-ASCII bytes become
-        /// '?'.
+        /// '?'. A connection closed by the server throws.
         /// </summary>
         public string sendCmdAndReceiveResponse(string command)
         {
@@ -670,6 +670,10 @@ namespace BookKeeping
                 while (true)
                 {
                     bytesRead = ssl.Read(buffer, 0, 2048);
+                    if (bytesRead == 0)
+                    {
+                        throw new ApplicationException("TCP CONNECTION DISCONNECTED");
+                    }
                     totalBytes = totalBytes + bytesRead;
                     byte[] cdummy = new byte[bytesRead];
                     for (int index = 0; index < bytesRead; index++)
@@ -872,8 +876,7 @@ namespace BookKeeping
 
         /// <summary>
         /// Rows above the first Time of "12:00" are labelled AM, and that row and everything below
-        /// it are labelled PM. If no row matches, the whole column is PM. In SEARCH_NAME every cell
-        /// must contain ';'; otherwise the scan ends in the catch.
+        /// it are labelled PM. If no row matches, the whole column is PM.
         /// </summary>
         private static string buildOnlineAppt(DataGridView DGV, int ColumnIndex) {
             string customerPhone = "";
@@ -904,9 +907,9 @@ namespace BookKeeping
                     {
                         case APP_ONLINE_STATE_DEF.SEARCH_NAME :
                             mName = tempStr[0].Split(':');
-                            technician = tempStr[1].Trim(); 
                             if (mName[0] == "Name")
                             {
+                                technician = tempStr[1].Trim();
                                 if (cnt < twelveAmRow)
                                 {
                                     amOrPm = DGV.Rows[cnt].Cells["Time"].Value.ToString().Trim() + " AM";
@@ -930,7 +933,8 @@ namespace BookKeeping
                             mCnt = mCnt + 1;
                             if (color == Color.White || color.Name == "0")
                             {
-                                mProfile = mProfile + mCnt.ToString();
+                                customerPhone = customerPhone + mProfile + mCnt.ToString();
+                                mProfile = "";
                                 appOnlineOpState = APP_ONLINE_STATE_DEF.SEARCH_NAME;
                             }
                             if (!string.IsNullOrEmpty(str))
@@ -948,7 +952,7 @@ namespace BookKeeping
                                     {
                                         amOrPm = DGV.Rows[cnt].Cells["Time"].Value.ToString().Trim() + " PM";
                                     }
-                                    mProfile = mProfile + mName[1] + "," + technician + "@" + amOrPm;
+                                    mProfile = mName[1] + "," + technician + "@" + amOrPm;
                                     mCnt = 1;
                                     appOnlineOpState = APP_ONLINE_STATE_DEF.SEARCH_SER;
                                 }
@@ -958,6 +962,7 @@ namespace BookKeeping
                         break;
                     } // end of switch (appOnlineOpState)
                 } //end of for (int cnt = 0; cnt < DGV.RowCount; cnt++)
+                customerPhone = customerPhone + mProfile;
             } catch(Exception e) {
                 MessageBox.Show("Error: build4OnlineAppt " + e);
             }

@@ -91,6 +91,7 @@ namespace BookKeeping
             form.AcceptButton = deleteBtn;
             form.CancelButton = cancelBtn;
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void App_manualFromDTP_Closeup(object sender, EventArgs e)
@@ -136,16 +137,15 @@ namespace BookKeeping
                 startDate = fromDTP.Value;
                 endDate = toDTP.Value;
                 ts = endDate - startDate;
-                // The count is truncated to whole days, and the loop covers that many days
-                // starting at From. For example, From on the 1st and To on the 4th at the same
-                // time gives 3, so the 1st, 2nd and 3rd are deleted. A To earlier than From gives
-                // zero or less, and nothing is deleted.
-                diffDays = (int)ts.TotalDays;
+                // The count is in calendar days, whatever the times, and the loop covers From to
+                // To. For example, From on the 1st and To on the 4th gives 3, so the 1st to the
+                // 4th are deleted; the same day deletes that day. A To before From deletes nothing.
+                diffDays = (endDate.Date - startDate.Date).Days;
 
                 DateTime date = startDate;
                 conn = SQL_dbAppointment.SQL_dbConnectAndOpen(dir);
 
-                for (int i = 0; i < diffDays; i++)
+                for (int i = 0; i <= diffDays; i++)
                 {
                     // The month is padded to two digits and the day is not. For example, the fifth
                     // of March becomes "03/5/" followed by the year.

@@ -73,10 +73,10 @@ namespace BookKeeping
                 //Create Backup directories
                 string cycddmmyy = DateTime.Today.ToString("MM_dd_yyyy");
                 string dirPathFrom = dirPath.appointmentFileDirPath;
-                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy;
+                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy + @"\Appointment";
 
-                // Appointment, customer and employee files all go into this same dated folder, so
-                // when two sources share a file name, only the copy made last is kept.
+                // Appointment, customer and employee files each go into their own folder inside
+                // the dated folder, so files of the same name do not overwrite one another.
                 copyDir(dirPathFrom, destinationFilesDir, "Appointment");
                 //Delete the other directories
                 string[] backup_dirs = Directory.GetDirectories(dirPath.backupDirPath);
@@ -113,7 +113,7 @@ namespace BookKeeping
                 //Create Backup directories
                 string cycddmmyy = DateTime.Today.ToString("MM_dd_yyyy");
                 string dirPathFrom = dirPath.customerFileDirPath;
-                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy;
+                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy + @"\Customer";
 
                 copyDir(dirPathFrom, destinationFilesDir, "Customer");
 
@@ -148,7 +148,7 @@ namespace BookKeeping
                 //Create Backup directories
                 string cycddmmyy = DateTime.Today.ToString("MM_dd_yyyy");
                 string dirPathFrom = dirPath.employeeFileDirPath;
-                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy;
+                string destinationFilesDir = dirPath.backupDirPath + cycddmmyy + @"\Employees";
 
                 copyDir(dirPathFrom, destinationFilesDir, "Employees");
 

@@ -157,9 +157,15 @@ namespace BookKeeping
                 {
                     btnArray[p] = new Button();
                     btnArray[p].Visible = true;
+                    // Every button gets its day's size and text, as a later month may show it.
+                    btnArray[p].Size = new Size(btn_xSize, btn_ySize);
+                    btnArray[p].Text = (p + 1).ToString();
+                    btnArray[p].Font = new Font("Tahoma", 10);
+                    btnArray[p].BackColor = Color.White;
                     // All day buttons share one handler, which reads the day from the button text.
                     btnArray[p].Click += new EventHandler(btn_clk);
-                    monthPanelContainer.Controls.Add(btnArray[p]);
+                    // Only this month's days go on the panel, as the month handlers do.
+                    if (p < daysInMonthArray) { monthPanelContainer.Controls.Add(btnArray[p]); }
                 }
 
                 // 4, Specify the starting index of btnArray according to the weekDay label
@@ -312,6 +318,7 @@ namespace BookKeeping
                 // Day clicks only update selectedDate; the dialog closes through Ok, which carries
                 // DialogResult.OK, or through the close box.
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (System.Exception EventArgs)
             {
@@ -348,15 +355,13 @@ namespace BookKeeping
             string selectedDayOfMonth = (sender as Button).Text;
             try
             {
-                // Builds month/day/year text, and Convert.ToDateTime parses it with the current
-                // culture, so this order holds only where that culture reads the month first. A
-                // failed parse leaves selectedDate as it was.
-                string tempDateStr = month.ToString() + "/" + selectedDayOfMonth + "/" + year.ToString();
-                selectedDate = Convert.ToDateTime(tempDateStr);
+                // Built from the numbers, so the machine's culture plays no part. A failure
+                // leaves selectedDate as it was.
+                selectedDate = new DateTime(year, month, Convert.ToInt32(selectedDayOfMonth));
             }
             catch (System.Exception ex)
             {
-                Console.WriteLine("Error ", ex);
+                Console.WriteLine("Error " + ex);
             }
         }
         //This is the even handler for clicking on proev month button (<<)

@@ -89,12 +89,15 @@ namespace BookKeeping
 
                 // Runs synchronously up to the await, then returns to the constructor. The grid is
                 // filled later on the UI thread, so it is still empty when the constructor
-                // finishes. An exception after the await is not seen by the constructor.
+                // finishes. A failed online lookup is shown, and the day's rows still fill the grid.
                 async void load_cust_daily_check_in()
                 {
-
-                    store_info = await Task.Run(() => Appointment_Handler.get_storeApptEmpNameHrsAndMenuInfo(salonPhone));
-                    String[] empOnlineArray = store_info.Emp.ToString().Split(';');
+                    try
+                    {
+                        store_info = await Task.Run(() => Appointment_Handler.get_storeApptEmpNameHrsAndMenuInfo(salonPhone));
+                        String[] empOnlineArray = store_info.Emp.ToString().Split(';');
+                    }
+                    catch (Exception ex) { MessageBox.Show("Error: load_cust_daily_check_in " + ex.Message); }
 
                     // Rows.Clear cannot be used on a bound grid, so the DataSource is dropped
                     // first.
@@ -216,8 +219,8 @@ namespace BookKeeping
         /// </summary>
         private async void CustomerDailyCheckinDGV_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {        
-            // Any failure in the lookup, dialog, save or push is only written to the console. The
-            // online push comes after the database update, so a failed update also skips the push.
+            // Any failure in the lookup, dialog, save or push is shown. The online push comes
+            // after the database update, so a failed update also skips the push.
             try
             {
                 string salonPhone;
@@ -288,15 +291,15 @@ namespace BookKeeping
                         // values.
                         CustomerDailyCheckinDGV.EndEdit();
                         SqlConnection conn = SQL_dbDailyCustomer.SQL_dbConnectAndOpen(CurstDirPath);
-                        SQL_dbDailyCustomer.SQL_updateSQL(conn, Global.CheckInSingleCustomerTable, CustomerDailyCheckinDGV.Rows[rowIndx]);
-                        SQL_dbDailyCustomer.SQL_dbClose(conn);
+                        try { SQL_dbDailyCustomer.SQL_updateSQL(conn, Global.CheckInSingleCustomerTable, CustomerDailyCheckinDGV.Rows[rowIndx]); }
+                        finally { SQL_dbDailyCustomer.SQL_dbClose(conn); }
 
-                        // ServiceDate is kept as the text loaded from the table and parsed with
-                        // the current culture. The online list receives it as yyyy-MM-dd.
-                        DateTime d1 = DateTime.Parse(CustomerDailyCheckinDGV.Rows[rowIndx].Cells["ServiceDate"].Value.ToString().Trim());
+                        // ServiceDate is kept as the text loaded from the table, in the format the
+                        // rows were selected by. The online list receives it as yyyy-MM-dd.
+                        DateTime d1 = DateTime.ParseExact(CustomerDailyCheckinDGV.Rows[rowIndx].Cells["ServiceDate"].Value.ToString().Trim(), "MM/dd/yyyy", null);
                         string date = d1.ToString("yyyy-MM-dd");
                         //update the online daily check in when this Form is open
-                        firebase_util.set_online_DailyCheckin(salonPhone,
+                        await firebase_util.set_online_DailyCheckin(salonPhone,
                             CustomerDailyCheckinDGV.Rows[rowIndx].Cells["Name"].Value.ToString().Trim(),
                             CustomerDailyCheckinDGV.Rows[rowIndx].Cells["Phone"].Value.ToString().Trim(),
                             date,
@@ -311,7 +314,7 @@ namespace BookKeeping
                     }
                 }
             }
-            catch (Exception ex) { Console.WriteLine("Error: dataGridViewWorkLog_CellContentClick " + ex); }
+            catch (Exception ex) { MessageBox.Show("Error: dataGridViewWorkLog_CellContentClick " + ex.Message); }
 
         }
 

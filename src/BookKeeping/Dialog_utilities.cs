@@ -46,10 +46,9 @@ namespace BookKeeping
             {
                 employeeComboBox.Items.Add(emp[i]);
             }
-            // emp must hold at least one entry, since index 0 is selected here and an empty list
-            // throws. Selecting before the handler is attached keeps this preset from filling the
-            // cell and closing the form.
-            employeeComboBox.SelectedIndex = 0;
+            // Nothing is preselected, so picking any entry, the first too, fills the cell and
+            // closes the form.
+            employeeComboBox.SelectedIndex = -1;
             employeeComboBox.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Bold);
             // on avertit changement choix dans menuComboBox
             employeeComboBox.SelectedIndexChanged += new EventHandler(employeeActiveComboBox_SelectedIndexChanged);
@@ -86,6 +85,7 @@ namespace BookKeeping
             formActiveEmp.ControlBox = true;
             // Blocks until the handler closes the form or the user closes it with the control box.
             formActiveEmp.ShowDialog();
+            formActiveEmp.Dispose();
 
             // The value is always "Cancel"; the choice reaches the caller only through the grid
             // cell written by the handler.
@@ -167,9 +167,8 @@ namespace BookKeeping
                 serviceTypeCombox.Items.Add(menu[i].Split(',')[0].Trim());
             }
 
-            // menu must hold at least one line, or selecting index 0 throws. The handler is
-            // attached afterwards, so this preset does not close the form.
-            serviceTypeCombox.SelectedIndex = 0;
+            // Nothing is preselected, so picking any entry, the first too, fills the cell.
+            serviceTypeCombox.SelectedIndex = -1;
             // The combo is new on every call, so after these two lines it holds exactly one
             // handler.
             serviceTypeCombox.SelectedIndexChanged -= new EventHandler(serviceTypeCombox_SelectedIndexChanged);
@@ -212,6 +211,7 @@ namespace BookKeeping
             // dialog box for NEW menu
             serviceTypeForm.ControlBox = true;
             serviceTypeForm.ShowDialog();
+            serviceTypeForm.Dispose();
 
             return okButton;
         }
@@ -279,9 +279,8 @@ namespace BookKeeping
             serviceStatusCombox.Items.Add("Serving");
             serviceStatusCombox.Items.Add("Done");
 
-            // The fixed list always has three entries, so index 0 is valid. "Waiting" is
-            // preselected, and choosing it again fires no change.
-            serviceStatusCombox.SelectedIndex = 0;
+            // Nothing is preselected, so "Waiting" can be chosen to set a status back.
+            serviceStatusCombox.SelectedIndex = -1;
             serviceStatusCombox.SelectedIndexChanged -= new EventHandler(serviceStatusCombox_SelectedIndexChanged);
             serviceStatusCombox.SelectedIndexChanged += new EventHandler(serviceStatusCombox_SelectedIndexChanged);
             serviceStatusCombox.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Bold);
@@ -320,6 +319,7 @@ namespace BookKeeping
             // dialog box for NEW menu
             serviceStatusForm.ControlBox = true;
             serviceStatusForm.ShowDialog();
+            serviceStatusForm.Dispose();
 
             return okButton;
         }

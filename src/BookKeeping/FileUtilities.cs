@@ -132,11 +132,12 @@ namespace BookKeeping
             // before it keep their parsed values and the rest keep these.
             userCheckinConfigRecDef userConfig = new userCheckinConfigRecDef { discountEveryNServices = 0, discount="10%", 
                 dispNcolPerScreen=16,hidePhoneNumber=false, adjustDispScreenWidth=0, apptRowGridHeight=0};
+            StreamReader sr = null;
             try
             {
                 if (System.IO.File.Exists(pathFileName))
                 {
-                    StreamReader sr = new StreamReader(pathFileName);
+                    sr = new StreamReader(pathFileName);
                     // The first line is skipped. Each of the next seven holds its value after the
                     // first '@' up to the first ';', so "N @ 5 ; note" gives "5".
                     string line = sr.ReadLine();
@@ -157,12 +158,15 @@ namespace BookKeeping
                     userConfig.apptRowGridHeight = Convert.ToInt16(config);
                     config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
                     userConfig.Language = config;
-                    sr.Close();
                 }
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error " + ex);
+            }
+            finally
+            {
+                if (sr != null) { sr.Close(); }
             }
             return userConfig;
         }

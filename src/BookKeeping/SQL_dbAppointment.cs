@@ -240,10 +240,12 @@ namespace BookKeeping
 
                 SQL_dbCommon.SQL_dbCheckAndCreateDatabaseFile(appDBPath, Global.DailyAppointmentFileName);
                 SqlConnection CONN = SQL_dbCommon.SQL_dbConnectAndOpen(appDBPath, Global.DailyAppointmentFileName);
-                
-                SQL_dbcheckAndCreateTable(CONN, Global.AppointmentTable);
-                SQL_readSelectedDateOfAppointmentSQLToDGV(CONN, DGV, Global.AppointmentTable, appointmentDateTimePicker, AppointmentDateLabel, apptEmps);
-                SQL_dbClose(CONN);
+                try
+                {
+                    SQL_dbcheckAndCreateTable(CONN, Global.AppointmentTable);
+                    SQL_readSelectedDateOfAppointmentSQLToDGV(CONN, DGV, Global.AppointmentTable, appointmentDateTimePicker, AppointmentDateLabel, apptEmps);
+                }
+                finally { SQL_dbClose(CONN); }
             }
             catch
             {

@@ -48,8 +48,8 @@ namespace BookKeeping
             }
         }
         /// <summary>
-        /// Returns an open connection, or null when opening throws, since the exception is not
-        /// passed on.
+        /// Returns an open connection, or the closed one when opening throws, since the exception
+        /// is not passed on; callers check its State.
         /// </summary>
         public SqlConnection SQL_dbConnectAndOpen(string Dir, string dbFileName)
         {
@@ -253,6 +253,7 @@ namespace BookKeeping
                 {
                     tables.Add(tablesReader["name"].ToString());
                 }
+                tablesReader.Close();
 
                 return tables.ToArray();
             }
@@ -298,9 +299,9 @@ namespace BookKeeping
 
             SqlConnection CONN = SQL_dbConnectAndOpen(dir, fileName);
 
-            int rowCount = SQL_dbTableAllRowCount(tableName, CONN);
-
-            SQL_dbClose(CONN);
+            int rowCount;
+            try { rowCount = SQL_dbTableAllRowCount(tableName, CONN); }
+            finally { SQL_dbClose(CONN); }
             
             if (rowCount == 0)
             {

@@ -147,7 +147,7 @@ namespace BookKeeping
 
                     for (int i = 0; i < table1.Rows.Count; i++)
                     {
-                        DGV.Rows.Add();
+                        int row = DGV.Rows.Add();
 
                         for (int j = 0; j < table1.Columns.Count; j++)
                         {
@@ -160,7 +160,7 @@ namespace BookKeeping
                                 temp = "00" + temp;
                                 temp = temp.Substring(temp.Length - 2, 2);
                             }
-                            DGV.Rows[i].Cells[j].Value = temp.Trim();
+                            DGV.Rows[row].Cells[j].Value = temp.Trim();
                         }
                     } //end for i
 
@@ -227,11 +227,10 @@ namespace BookKeeping
 
                 }
             }
-            catch
+            finally
             {
-                throw;
+                SQL_dbClose(CONN_salon);
             }
-            SQL_dbClose(CONN_salon);
 
         }
 

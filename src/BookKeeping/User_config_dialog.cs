@@ -301,7 +301,7 @@ namespace BookKeeping
 
                 Label lblLanguage = new Label();
                 yTop = lblApptRowGridHeight.Bottom + nextSpace;
-                lblLanguage.Text = "Adjust Screen width";
+                lblLanguage.Text = "Language";
                 lblLanguage.Font = new Font("Arial", 10, FontStyle.Bold);
                 lblLanguage.Size = new Size(lblWidth, 30);
                 lblLanguage.AutoSize = false;
@@ -428,6 +428,7 @@ namespace BookKeeping
 
                     FileUtilities.replace_listString_toFile(myDirPath, jsFileName, defaultList);
                 }
+                dlg.Dispose();
             }
             catch (Exception err)
             {

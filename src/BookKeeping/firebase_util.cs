@@ -682,7 +682,7 @@ namespace BookKeeping
                 {
                     { a + "busySchedule", busySchedule },
                 };
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -743,7 +743,7 @@ namespace BookKeeping
 
                 data[emps_subNode] = emp_str;
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -774,7 +774,7 @@ namespace BookKeeping
                     { node, menuStr },
                 };
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -805,7 +805,7 @@ namespace BookKeeping
                     { node, empStr },
                 };
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -959,7 +959,7 @@ namespace BookKeeping
                     data[nodeBase + dayWeek] = status.ToString();
                 }
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -1008,7 +1008,7 @@ namespace BookKeeping
                     { node + "BusySchedule", busySchedule },
                 };
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -1058,7 +1058,7 @@ namespace BookKeeping
                     { node + "Status", status },
                 };
 
-                await firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {
@@ -1205,7 +1205,7 @@ namespace BookKeeping
 
                 if (askConfirmation == true)
                 {
-                    if (MessageBox.Show("Are you sure you want to delete this online appointment of " + clientName + " at " + delDate + " with " + clientName + "?", "Delete Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show("Are you sure you want to delete this online appointment of " + clientName + " at " + delDate + " with " + techName + "?", "Delete Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         await firebaseClient.DeleteTaskAsync(PATH);
 
@@ -1297,7 +1297,7 @@ namespace BookKeeping
         /// Writes one check-in under DailyCheckin/date/salon/clientPhone. A second check-in by the
         /// same phone on the same day at the same salon uses the same keys.
         /// </summary>
-        public bool set_online_DailyCheckin(
+        public async Task<bool> set_online_DailyCheckin(
             string salonPhone, 
             string CustName,
             string CustPhone,
@@ -1343,9 +1343,7 @@ namespace BookKeeping
                     { node + "ServiceStatus", ServiceStatus },                    
                 };
 
-                // This call is not awaited. The method returns while the write is still running,
-                // so a failure of the write does not reach this catch.
-                firebaseClient.SetTaskAsync(PATH, data);
+                await firebaseClient.UpdateTaskAsync(PATH, data);
             }
             catch (Exception ex)
             {

@@ -110,13 +110,17 @@ namespace BookKeeping.Tests
                 Assert.Equal("", Cell(1, "10:30"));
                 Assert.Equal("", Cell(3, "2:00"));
 
-                // Bigger picks the day on a month calendar.
+                // Bigger picks the day on a month calendar, on a machine that writes the day before
+                // the month; an answer runs in the test thread's culture, so it is set there too.
                 DateTime other = DateTime.Today.Day == 1 ? DateTime.Today.AddDays(2) : new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 Ui.Answer(f =>
                 {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                    Assert.Equal(DateTime.DaysInMonth(other.Year, other.Month), Ui.All<Button>(f).Count(b => b.Parent is Panel));
                     Ui.Press(other.Day.ToString())(f);
                     Ui.Press("Ok")(f);
                 });
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
                 Ui.Get<Button>(book, "bigBtn").PerformClick();
                 WaitForDay(other);
                 Assert.Equal("", Cell(2, "11:00"));
@@ -125,6 +129,28 @@ namespace BookKeeping.Tests
                 new firebase_util().set_online_client_appt(Ui.SalonPhone, "5550001111", "Sue", "Bob", "09:00 AM", other.ToString("yyyy-MM-dd"), "Manicure", "2").Wait();
                 Ui.Get<ToolStripButton>(book, "Refresh").PerformClick();
                 Ui.WaitFor(() => Cell(2, "9:00") == "Name:Sue;5550001111", "the refreshed booking");
+            });
+        }
+
+        [Fact]
+        public void Hidden_phones_paint_also_when_a_phone_is_short()
+        {
+            Ui.Run(() =>
+            {
+                string config = @"C:\TELREVEXCheckin\userCheckinConfig.txt";
+                File.WriteAllText(config, File.ReadAllText(config).Replace("hidePhoneNumber @ false", "hidePhoneNumber @ true"));
+                Ui.SalonWithStore();
+                new firebase_util().set_online_client_appt(Ui.SalonPhone, "555", "Kim", "Cindy", "02:00 PM", Today, "Pedicure", "3").Wait();
+                Ui.ShowMain().AppointmentBtn.PerformClick();
+                book = Ui.Open<AppointmentMain>();
+                dgv = Ui.Get<DataGridView>(book, "dataGridViewAppointment");
+                WaitForDay(DateTime.Today);
+                Assert.Equal("Name:Kim;555", Cell(3, "2:00"));
+                dgv.FirstDisplayedScrollingRowIndex = Row("2:00");
+                using (Bitmap bitmap = new Bitmap(dgv.Width, dgv.Height))
+                {
+                    dgv.DrawToBitmap(bitmap, new Rectangle(0, 0, dgv.Width, dgv.Height));
+                }
             });
         }
 

@@ -82,11 +82,22 @@ namespace BookKeeping.Tests
                 name + "', '" + phone + "', '" + date + "', '" + time + "', 'Manicure', 'Ann', 'NO', 'YES', '3', 'NO', 'Waiting')");
         }
 
+        static void Pick(DataGridView dgv, int row, string column, string item)
+        {
+            dgv.CurrentCell = dgv.Rows[row].Cells[column];
+            Ui.Answer(Ui.Picks(item));
+            Ui.Raise(dgv, "OnCellClick", new DataGridViewCellEventArgs(dgv.Columns[column].Index, row));
+            Ui.WaitFor(() => Convert.ToString(dgv.Rows[row].Cells[column].Value) == item, item + " in " + column);
+            Ui.Settle();
+        }
+
         [Fact]
         public void Todays_checkins_show_and_a_picked_status_is_saved_locally_and_online()
         {
             Ui.Run(() =>
             {
+                // A machine that writes the day before the month.
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
                 Ui.SalonWithStore();
                 string today = DateTime.Today.ToString("MM/dd/yyyy");
                 CheckIn("Amy", "555-111-2222", today, "09:05 AM");
@@ -100,14 +111,32 @@ namespace BookKeeping.Tests
                 Assert.Equal("Ben", dgv.Rows[1].Cells["Name"].Value);
                 Assert.Equal("Lotus Nails", form.Text);
 
-                dgv.CurrentCell = dgv.Rows[1].Cells["ServiceStatus"];
-                Ui.Answer(f => Ui.All<ComboBox>(f).Single().SelectedItem = "Done");
-                Ui.Raise(dgv, "OnCellClick", new DataGridViewCellEventArgs(dgv.Columns["ServiceStatus"].Index, 1));
+                Pick(dgv, 1, "ServiceStatus", "Done");
                 Ui.WaitFor(() => Ui.Query(CheckinFile, "SELECT ServiceStatus FROM " + Global.CheckInSingleCustomerTable + " WHERE Name = 'Ben'")[0][0] == "Done", "the saved status");
 
                 Assert.Equal("Waiting", Ui.Query(CheckinFile, "SELECT ServiceStatus FROM " + Global.CheckInSingleCustomerTable + " WHERE Name = 'Amy'")[0][0]);
                 Assert.Equal("Done", (string)Ui.Online("USA/DailyCheckin/" + DateTime.Today.ToString("yyyy-MM-dd") + "/" + Ui.SalonPhone + "/5553334444/ServiceStatus"));
                 Assert.Equal("Ben", (string)Ui.Online("USA/DailyCheckin/" + DateTime.Today.ToString("yyyy-MM-dd") + "/" + Ui.SalonPhone + "/5553334444/CustName"));
+
+                // The first entry of each list can be picked too.
+                Pick(dgv, 1, "ServiceStatus", "Waiting");
+                Assert.Equal("Waiting", Ui.Query(CheckinFile, "SELECT ServiceStatus FROM " + Global.CheckInSingleCustomerTable + " WHERE Name = 'Ben'")[0][0]);
+                Pick(dgv, 1, "ServiceName", "Ann");
+                Pick(dgv, 1, "ServiceType", "Manicure");
+            });
+        }
+
+        [Fact]
+        public void Todays_checkins_show_when_the_online_store_cannot_be_read()
+        {
+            Ui.Run(() =>
+            {
+                Ui.SaveSalon("Lotus Nails", "(555) 999-0000");
+                CheckIn("Amy", "555-111-2222", DateTime.Today.ToString("MM/dd/yyyy"), "09:05 AM");
+                Ui.Answer(Ui.Says("Error", "OK"), Ui.Says("load_cust_daily_check_in", "OK"));
+                Ui.ShowMain().CheckinBtn.PerformClick();
+                DataGridView dgv = Ui.Get<DataGridView>(Ui.Open<DailyCustomerForm>(), "CustomerDailyCheckinDGV");
+                Ui.WaitFor(() => dgv.Rows.Count == 1 && (string)dgv.Rows[0].Cells["Name"].Value == "Amy", "today's check-in");
             });
         }
 
@@ -171,7 +200,7 @@ namespace BookKeeping.Tests
                     Ui.Press("Delete")(f);
                 }, Ui.Says("Are you sure Delete?", "Yes"));
                 Ui.ShowMain().DeleteApptBtn.PerformClick();
-                Assert.Equal(new[] { today.AddDays(-4), today.AddDays(-1) }.Select(d => d.ToString("MM/d/yyyy")).OrderBy(d => d), Ui.LocalDays());
+                Assert.Equal(new[] { today.AddDays(-4).ToString("MM/d/yyyy") }, Ui.LocalDays());
             });
         }
     }

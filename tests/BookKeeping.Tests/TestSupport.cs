@@ -62,8 +62,10 @@ namespace BookKeeping.Tests
             bool done = false;
             work.Add(() =>
             {
+                System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
                 try { body(); }
                 catch (Exception ex) { error = ex; }
+                Thread.CurrentThread.CurrentCulture = culture;
                 // Dialogs first, while their owners live: a dialog left to the finalizer lays out
                 // its disposed owner.
                 Ui.Settle();
@@ -137,6 +139,20 @@ namespace BookKeeping.Tests
             {
                 if (!Describe(form).Contains(text)) { throw new Exception("Expected \"" + text + "\""); }
                 Press(button)(form);
+            };
+        }
+
+        /// <summary>
+        /// Picks the item in the dialog's one combo box, and fails when the dialog stays open.
+        /// </summary>
+        public static Action<Form> Picks(string item)
+        {
+            return form =>
+            {
+                bool closing = false;
+                form.FormClosing += (s, e) => closing = true;
+                All<ComboBox>(form).Single().SelectedItem = item;
+                if (!closing) { throw new Exception("The dialog stayed open after " + item); }
             };
         }
 
