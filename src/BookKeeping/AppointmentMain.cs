@@ -657,7 +657,7 @@ namespace BookKeeping
                             // The bar starts 5 px left of where the ';' falls and is 6 px narrower
                             // than the hidden text. When the text before it is 5 px or less, the
                             // bar starts 2 px into the cell.
-                            highlightBounds.X = e.CellBounds.X + (int)beforeSize.Width - 5;
+                            highlightBounds.X = e.CellBounds.X + beforeSize.Width - 5;
                             highlightBounds.Width = foundSize.Width - 6;
                         }
                         else
@@ -694,7 +694,7 @@ namespace BookKeeping
             String[] hStr = tmStr[0].Split(new char[] { '@' });
             // Keeps the part before '@', sets the value after it to 0, and keeps only the first
             // field after ';'. For example, "abc@25\t;x;y" becomes "abc@0\t;x".
-            tmArr[NREAD_PERSEND] = hStr[0] + "@" + int.Parse("0").ToString() + "\t;" + tmStr[1].ToString(); //Convert to message sequence
+            tmArr[NREAD_PERSEND] = hStr[0] + "@0\t;" + tmStr[1]; //Convert to message sequence
             FileUtilities.replace_arrayString_toFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt", tmArr);
 
             Appointment_Handler.formatDisplaceAppointmentDGV(dataGridViewAppointment);
@@ -705,7 +705,7 @@ namespace BookKeeping
             String[] tmStr = tmArr[NREAD_PERSEND].Split(new char[] { ';' });
             String[] hStr = tmStr[0].Split(new char[] { '@' });
             // Same rewrite as Zoom In but with 40. For example, "abc@0\t;x" becomes "abc@40\t;x".
-            tmArr[NREAD_PERSEND] = hStr[0] + "@" + int.Parse("40").ToString() + "\t;" + tmStr[1].ToString(); //Convert to message sequence
+            tmArr[NREAD_PERSEND] = hStr[0] + "@40\t;" + tmStr[1]; //Convert to message sequence
             FileUtilities.replace_arrayString_toFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt", tmArr);
 
             Appointment_Handler.formatDisplaceAppointmentDGV(dataGridViewAppointment);

@@ -138,7 +138,7 @@ namespace BookKeeping
             Color color = Color.Cyan;
             for (int cnt = 0; cnt < ConfirmColor.Length; cnt++)
             {
-                if (type.Trim() == ConfirmColor[cnt].type.ToString())
+                if (type.Trim() == ConfirmColor[cnt].type)
                 {
                     color = ConfirmColor[cnt].colorCode;
                     break;
@@ -152,7 +152,7 @@ namespace BookKeeping
             Color color = Color.Cyan;
             for (int cnt = 0; cnt < ConfirmColor.Length; cnt++)
             {
-                if (colorName.Trim() == ConfirmColor[cnt].colorName.ToString())
+                if (colorName.Trim() == ConfirmColor[cnt].colorName)
                 {
                     color = ConfirmColor[cnt].colorCode;
                     break;
@@ -225,8 +225,8 @@ namespace BookKeeping
         public string computeAppointmentTimeFromDGVRowIndex(string startTime, int rowIndx)
         {
             string[] time = startTime.Split(':');
-            int hour = Convert.ToInt16(time[0].ToString());
-            int minute = Convert.ToInt16(time[1].ToString());
+            int hour = Convert.ToInt16(time[0]);
+            int minute = Convert.ToInt16(time[1]);
 
             int delta_t_hour = (rowIndx * 15) / 60;
             int delta_t_min = (rowIndx * 15) % 60;
@@ -253,7 +253,7 @@ namespace BookKeeping
 
             // Parsing assumes a short time such as "2:07 PM", with a space before the AM/PM
             // designator. A culture whose short time has no designator throws at buffMin[1].
-            string buffTime2 = DateTime.Now.ToShortTimeString().ToString();
+            string buffTime2 = DateTime.Now.ToShortTimeString();
             string[] nowtime = buffTime2.Split(':');
             int nowhour = Convert.ToInt16(nowtime[0]);
             string[] buffMin = nowtime[1].Split(' ');

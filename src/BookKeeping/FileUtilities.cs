@@ -144,19 +144,19 @@ namespace BookKeeping
                     // A missing '@' or a line absent from the file throws here, as does a number
                     // outside -32768 to 32767 in the Convert.ToInt16 calls. The catch shows the
                     // error and returns what was read so far.
-                    string config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    string config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.discountEveryNServices = Convert.ToInt16(config);
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.discount = config;
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.dispNcolPerScreen = Convert.ToInt16(config);
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.hidePhoneNumber = Boolean.Parse(config);
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.adjustDispScreenWidth = Convert.ToInt16(config);
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.apptRowGridHeight = Convert.ToInt16(config);
-                    config = sr.ReadLine().Split('@')[1].Split(';')[0].ToString().Trim();
+                    config = sr.ReadLine().Split('@')[1].Split(';')[0].Trim();
                     userConfig.Language = config;
                 }
             }

@@ -93,7 +93,7 @@ namespace BookKeeping
             catch (SqlException e)
             {
                 // A failed CREATE shows the message and returns false instead of throwing.
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
                 flag = false;
             }
 

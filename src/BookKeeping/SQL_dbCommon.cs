@@ -145,7 +145,7 @@ namespace BookKeeping
             }
             catch(SqlException e)
             {
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
                 flag = false;
             }
 
@@ -230,7 +230,7 @@ namespace BookKeeping
             }
             catch (SqlException e)
             {
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
                 flag = false;
             }
 

@@ -54,16 +54,16 @@ namespace BookKeeping
                 // SQL Server requires constraint names to be unique within a schema, so PKeyMyId
                 // can belong to only one such table at a time.
                 sql = "CREATE TABLE " + tableName + "(" + 
-                    DGV.Columns[i++].Name.ToString() + " INTEGER CONSTRAINT PKeyMyId PRIMARY KEY," +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250), " +
-                    DGV.Columns[i++].Name.ToString() + " CHAR(250) )";
+                    DGV.Columns[i++].Name + " INTEGER CONSTRAINT PKeyMyId PRIMARY KEY," +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250), " +
+                    DGV.Columns[i++].Name + " CHAR(250) )";
                 cmd = new SqlCommand(sql, CONN_salon);
                 cmd.ExecuteNonQuery();
                 results = true;
@@ -71,7 +71,7 @@ namespace BookKeeping
             }
             catch (SqlException e)
             {
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
                 results = false;
             }
             return results;
@@ -93,7 +93,7 @@ namespace BookKeeping
             }
             catch (SqlException e)
             {
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
                 results = false;
             }
             return results;

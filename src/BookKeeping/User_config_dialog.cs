@@ -466,12 +466,12 @@ namespace BookKeeping
             if ((e.State & DrawItemState.Focus) == 0)
             {
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.Black, (float)(e.Bounds.X), (float)(e.Bounds.Y + temp));
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.Black, e.Bounds.X, e.Bounds.Y + temp);
             }
             else
             {
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.White, (float)(e.Bounds.X), (float)(e.Bounds.Y + temp));
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.White, e.Bounds.X, e.Bounds.Y + temp);
             }
         }
 
