@@ -97,8 +97,6 @@ namespace BookKeeping
             this.date = date;
 
             //----Bring main form to correct size base on Resolution
-            int x = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Top;
-            int y = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Right;
             int nWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             int nHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
             // SLOW_PERIOD serves here as a pixel figure. On screens narrower than 2000 px, 1000 is
@@ -208,8 +206,6 @@ namespace BookKeeping
 
             dataGridViewAppointment.MouseClick += new MouseEventHandler(Appointment_MouseClick);
             dataGridViewAppointment.CurrentCellDirtyStateChanged += new EventHandler(CurrentCellDirtyStateChanged);
-
-            int hr = DateTime.Now.Hour;
 
             if (isTodayAppPage())
             {
@@ -531,15 +527,11 @@ namespace BookKeeping
         {
             Boolean flag = false;
             serviceRequest = "";
-            DataGridView gridView = dataGridViewAppointment;
-            Color rgb2 = Color.White;
             for (int i = 0; i < MAX_MENU_ITEMS; i++)
             {
                 if (MenusChkB[i].Checked == true)
                 {
                     flag = true;
-                    Color rgb1 = Appointment_Handler.getColorNameByCheckBoxName(MenusChkB[i].Name);
-                    Color rgb = Appointment_Handler.getColorCodeByCheckBoxName(MenusChkB[i].Name);                    
                 }
             }
 
@@ -596,8 +588,6 @@ namespace BookKeeping
         }
         void AppointmentTimeCBx_DrawItem(object sender, DrawItemEventArgs e)
         {
-            int xx = 0;
-
             // Index is -1 when there is no item to draw.
             if (e.Index < 0) { return; }
             System.Drawing.Font itemFont = this.AppointmentTimeCBx.Font;
@@ -606,12 +596,12 @@ namespace BookKeeping
             if ((e.State & DrawItemState.Focus) == 0)
             {
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
-                e.Graphics.DrawString(this.AppointmentTimeCBx.Items[e.Index].ToString(), itemFont, Brushes.Black, new Point(e.Bounds.X, e.Bounds.Y + xx));
+                e.Graphics.DrawString(this.AppointmentTimeCBx.Items[e.Index].ToString(), itemFont, Brushes.Black, new Point(e.Bounds.X, e.Bounds.Y));
             }
             else //When use mouse select this item(Dropdown)
             {
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
-                e.Graphics.DrawString(this.AppointmentTimeCBx.Items[e.Index].ToString(), itemFont, Brushes.White, new Point(e.Bounds.X, e.Bounds.Y + xx));
+                e.Graphics.DrawString(this.AppointmentTimeCBx.Items[e.Index].ToString(), itemFont, Brushes.White, new Point(e.Bounds.X, e.Bounds.Y));
             }
         }
         void formClosing(object sender, FormClosingEventArgs e)

@@ -295,11 +295,6 @@ namespace BookKeeping
             return box == null ? Color.LightGray : box.BackColor;
         }
 
-        public Color getColorNameByCheckBoxName(string name)
-        {
-            return getColorCodeByCheckBoxName(name);
-        }
-
         /// <summary>
         /// The colour a stored colour name stands for, such as "LightPink".
         /// </summary>

@@ -123,8 +123,6 @@ namespace BookKeeping
             // would throw.
             if (e.Index < 0) return;
             Font fontComboBox = employeeComboBox.Font;
-            // complement d'instructions afin d'éviter calculs inclus dans drawString
-            int Yshift = 0;
             // The focus flag marks the highlighted row, drawn white on blue; every other row is
             // black on white.
             if ((e.State & DrawItemState.Focus) == 0)
@@ -133,7 +131,7 @@ namespace BookKeeping
                 // Draw the text
                 e.Graphics.DrawString(this.employeeComboBox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.Black,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
             }
             else
             {
@@ -141,7 +139,7 @@ namespace BookKeeping
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
                 e.Graphics.DrawString(this.employeeComboBox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.White,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
 
             }
             return;
@@ -242,15 +240,13 @@ namespace BookKeeping
         {
             if (e.Index < 0) return;
             Font fontComboBox = serviceTypeCombox.Font;
-            // complement d'instructions afin d'éviter calculs inclus dans drawString
-            int Yshift = 0;
             if ((e.State & DrawItemState.Focus) == 0)
             {   // not selected
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
                 // Draw the text
                 e.Graphics.DrawString(this.serviceTypeCombox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.Black,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
 
             }
             else
@@ -259,7 +255,7 @@ namespace BookKeeping
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
                 e.Graphics.DrawString(this.serviceTypeCombox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.White,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
             }
             return;
         }
@@ -349,15 +345,13 @@ namespace BookKeeping
         {
             if (e.Index < 0) return;
             Font fontComboBox = serviceStatusCombox.Font;
-            // complement d'instructions afin d'éviter calculs inclus dans drawString
-            int Yshift = 0;
             if ((e.State & DrawItemState.Focus) == 0)
             {   // not selected
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
                 // Draw the text
                 e.Graphics.DrawString(this.serviceStatusCombox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.Black,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
 
             }
             else
@@ -366,7 +360,7 @@ namespace BookKeeping
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
                 e.Graphics.DrawString(this.serviceStatusCombox.Items[e.Index].ToString(),
                     fontComboBox, Brushes.White,
-                    new Point(e.Bounds.X, e.Bounds.Y + Yshift));
+                    new Point(e.Bounds.X, e.Bounds.Y));
 
             }
             return;

@@ -117,7 +117,6 @@ namespace BookKeeping
             if (File.Exists(file))
             {
                 StreamReader sr = new StreamReader(file);
-                int nLines = File.ReadLines(file).Count();
                 string[] contents = File.ReadAllLines(file);
                 sr.Close();
                 return contents;

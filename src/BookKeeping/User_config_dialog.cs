@@ -461,17 +461,16 @@ namespace BookKeeping
             if (e.Index < 0) return;
 
             Font myfone = this_box.Font;
-            int temp = 0;
             // Draw the appropriate background.
             if ((e.State & DrawItemState.Focus) == 0)
             {
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.Black, e.Bounds.X, e.Bounds.Y + temp);
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.Black, e.Bounds.X, e.Bounds.Y);
             }
             else
             {
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.White, e.Bounds.X, e.Bounds.Y + temp);
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.White, e.Bounds.X, e.Bounds.Y);
             }
         }
 
