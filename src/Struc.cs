@@ -35,7 +35,7 @@ public struct salonRecDef
     public string address;
     public string state;
     public string city;
-    public string zifCode;
+    public string zipCode;
     public string smsID;
     public string salonEmail;
     public string country;

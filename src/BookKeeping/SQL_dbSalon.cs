@@ -291,7 +291,7 @@ namespace BookKeeping
                             salonRec[i].address = Convert.ToString(table1.Rows[i][j++]).Trim();
                             salonRec[i].city = Convert.ToString(table1.Rows[i][j++]).Trim();
                             salonRec[i].state = Convert.ToString(table1.Rows[i][j++]).Trim();
-                            salonRec[i].zifCode = Convert.ToString(table1.Rows[i][j++]).Trim();
+                            salonRec[i].zipCode = Convert.ToString(table1.Rows[i][j++]).Trim();
                             salonRec[i].country = Convert.ToString(table1.Rows[i][j++]).Trim();
                             salonRec[i].tel = Convert.ToString(table1.Rows[i][j++]).Trim();
                             salonRec[i].salonEmail = Convert.ToString(table1.Rows[i][j++]).Trim();

@@ -190,12 +190,11 @@ namespace BookKeeping
                 List<string> cbHidePhoneNumberCase = new List<string> { "true", "false" };
                 CheckBox[] cb_hidePhoneNumber = new CheckBox[cbHidePhoneNumberCase.Count];
 
-                int Lefthp = 0, Righththp = 0;
+                int Tophp = 0, Lefthp = 0;
                 int Widthhp = 0;
 
-                // Despite its name, Lefthp holds the label's Top and is used as the Y coordinate.
-                Lefthp = lblhidePhoneNumber.Top;
-                Righththp = lblhidePhoneNumber.Right + 3 * space;
+                Tophp = lblhidePhoneNumber.Top;
+                Lefthp = lblhidePhoneNumber.Right + 3 * space;
                 // This is 800 / 3 = 266, so the boxes sit at x = 295 and x = 561.
                 Widthhp = (dlg.ClientSize.Width) / 3;
 
@@ -203,7 +202,7 @@ namespace BookKeeping
                 {
 
                     cb_hidePhoneNumber[i] = new CheckBox();
-                    cb_hidePhoneNumber[i].Location = new Point(Righththp, Lefthp);
+                    cb_hidePhoneNumber[i].Location = new Point(Lefthp, Tophp);
                     cb_hidePhoneNumber[i].Size = new System.Drawing.Size(100, 30);
                     cb_hidePhoneNumber[i].Name = cbHidePhoneNumberCase[i].Trim();
                     cb_hidePhoneNumber[i].Text = cbHidePhoneNumberCase[i].Trim();
@@ -219,7 +218,7 @@ namespace BookKeeping
                         userConfig.hidePhoneNumber = (Convert.ToBoolean(
                         _cbn_CheckboxChanged(sender, EventArgs, cb_hidePhoneNumber, cbHidePhoneNumberCase.Count, cbHidePhoneNumberCase))));
                     dlg.Controls.AddRange(new Control[] { cb_hidePhoneNumber[i] });
-                    Righththp += Widthhp;
+                    Lefthp += Widthhp;
                 }
 
                 //adjust screen width for appointment
@@ -460,17 +459,17 @@ namespace BookKeeping
             // If this item is out of range, just draw the default.
             if (e.Index < 0) return;
 
-            Font myfone = this_box.Font;
+            Font itemFont = this_box.Font;
             // Draw the appropriate background.
             if ((e.State & DrawItemState.Focus) == 0)
             {
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.Black, e.Bounds.X, e.Bounds.Y);
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), itemFont, Brushes.Black, e.Bounds.X, e.Bounds.Y);
             }
             else
             {
                 e.Graphics.FillRectangle(Brushes.Blue, e.Bounds);
-                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), myfone, Brushes.White, e.Bounds.X, e.Bounds.Y);
+                e.Graphics.DrawString(this_box.Items[e.Index].ToString(), itemFont, Brushes.White, e.Bounds.X, e.Bounds.Y);
             }
         }
 

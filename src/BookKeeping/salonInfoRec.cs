@@ -17,7 +17,7 @@ namespace BookKeeping
         public DataGridView SalonDGV = new DataGridView();
         public Button SaveBtn = new Button();
 
-        static readonly string[] columnNames = { "salonNum", "taxID", "name", "address", "city", "state", "zifCode", "country", "tel", "salonEmail" };
+        static readonly string[] columnNames = { "salonNum", "taxID", "name", "address", "city", "state", "zipCode", "country", "tel", "salonEmail" };
         static readonly string[] headers = { "Salon #", "Tax ID", "Name", "Address", "City", "State", "Zip code", "Country", "Phone", "E-mail" };
 
         public salonInfoRec()
