@@ -679,24 +679,24 @@ namespace BookKeeping
         }
         private void ZoomIn_Click(object sender, EventArgs e)
         {
-            String[] tmArr =  FileUtilities.readFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt");
+            String[] tmArr =  FileUtilities.readFile(Global.startDir, "userCheckinConfig.txt");
             String[] tmStr = tmArr[NREAD_PERSEND].Split(new char[] { ';' });
             String[] hStr = tmStr[0].Split(new char[] { '@' });
             // Keeps the part before '@', sets the value after it to 0, and keeps only the first
             // field after ';'. For example, "abc@25\t;x;y" becomes "abc@0\t;x".
             tmArr[NREAD_PERSEND] = hStr[0] + "@0\t;" + tmStr[1]; //Convert to message sequence
-            FileUtilities.replace_arrayString_toFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt", tmArr);
+            FileUtilities.replace_arrayString_toFile(Global.startDir, "userCheckinConfig.txt", tmArr);
 
             Appointment_Handler.formatDisplaceAppointmentDGV(dataGridViewAppointment);
         }
         private void ZoomOut_Click(object sender, EventArgs e)
         {
-            String[] tmArr = FileUtilities.readFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt");
+            String[] tmArr = FileUtilities.readFile(Global.startDir, "userCheckinConfig.txt");
             String[] tmStr = tmArr[NREAD_PERSEND].Split(new char[] { ';' });
             String[] hStr = tmStr[0].Split(new char[] { '@' });
             // Same rewrite as Zoom In but with 40. For example, "abc@0\t;x" becomes "abc@40\t;x".
             tmArr[NREAD_PERSEND] = hStr[0] + "@40\t;" + tmStr[1]; //Convert to message sequence
-            FileUtilities.replace_arrayString_toFile("C:\\TELREVEXCheckin\\", "userCheckinConfig.txt", tmArr);
+            FileUtilities.replace_arrayString_toFile(Global.startDir, "userCheckinConfig.txt", tmArr);
 
             Appointment_Handler.formatDisplaceAppointmentDGV(dataGridViewAppointment);
         }

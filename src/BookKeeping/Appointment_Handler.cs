@@ -161,7 +161,7 @@ namespace BookKeeping
         {
             userCheckinConfigRecDef config = FileUtilities.getUserConfig(@"C:\TELREVEXCheckin\userCheckinConfig.txt");
             int zoom = 0;
-            string[] lines = FileUtilities.readFile(@"C:\TELREVEXCheckin\", "userCheckinConfig.txt");
+            string[] lines = FileUtilities.readFile(Global.startDir, "userCheckinConfig.txt");
             if (lines != null && lines.Length > ZOOM_LINE)
             {
                 zoom = Convert.ToInt32(lines[ZOOM_LINE].Split(';')[0].Split('@')[1].Trim());

@@ -87,7 +87,6 @@ namespace BookKeeping
                 btn_yPos = btn_Height;
 
                 int p;
-                int INCREMENT_DAYS_OF_WEEK = 7;
 
                 // Clear the monthPanelContainer of existing controls (dayLabels)
                 //--------------------------------- monthPanelContainer --------------------------------
@@ -102,7 +101,7 @@ namespace BookKeeping
 
                 // 2, Create array of labels holding the name of the week starting from Sunday as
                 // index [0] to Saturday index [6]
-                Label[] weekDayLabel = new Label[7];
+                Label[] weekDayLabel = new Label[NDAYS_PER_WEEK];
 
                 //a. Instantiate the weekDayLabel array
                 weekDayLabel = new Label[NDAYS_PER_WEEK];
@@ -212,7 +211,7 @@ namespace BookKeeping
                         btnArray[btnIndxCnt].Select();
                     }
                     // Another set of attribute
-                    if (i > 0 && i % 7 == 0)
+                    if (i > 0 && i % NDAYS_PER_WEEK == 0)
                     {
                         btn_xPos = 1;
                         // Rows are stacked one pixel apart: the first row spans 101 to 171, so the
@@ -243,7 +242,7 @@ namespace BookKeeping
                     m++;
                 m++; // reserve space, leave it last row to be empty to reserve as a space gap (row)
                 // 7 * 75 + 50 = 575 wide.
-                n = INCREMENT_DAYS_OF_WEEK * 75 + 50;
+                n = NDAYS_PER_WEEK * 75 + 50;
                 // For m = 6 the panel is 6 * 71 + 101 = 527 high.
                 int size = m * 71 + btn_Height;
 
