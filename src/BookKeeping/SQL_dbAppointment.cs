@@ -266,7 +266,7 @@ namespace BookKeeping
                 if (CONN.State == ConnectionState.Open)
                 {
                     SqlCommand myCommand = new SqlCommand("DELETE FROM " + tableName + " WHERE date = @date", CONN);
-                    myCommand.Parameters.AddWithValue("@date", (object)date ?? string.Empty);
+                    myCommand.Parameters.AddWithValue("@date", date ?? string.Empty);
                     nRows = myCommand.ExecuteNonQuery();
                 }
             }

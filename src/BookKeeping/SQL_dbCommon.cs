@@ -164,7 +164,7 @@ namespace BookKeeping
         public int SQL_dbTableRowCountBaseOnField(string tableName, SqlConnection CONN, string date)
         {
             SqlCommand command = new SqlCommand(string.Format("SELECT COUNT(*) FROM {0}", (tableName + " WHERE date = @date")), CONN);
-            command.Parameters.AddWithValue("@date", (object)date ?? string.Empty);
+            command.Parameters.AddWithValue("@date", date ?? string.Empty);
             int count = (int)command.ExecuteScalar();
             return count;
         }
@@ -200,7 +200,7 @@ namespace BookKeeping
                 if (CONN.State == ConnectionState.Open)
                 {
                     SqlCommand myCommand = new SqlCommand("DELETE FROM " + tableName + " WHERE date = @date", CONN);
-                    myCommand.Parameters.AddWithValue("@date", (object)date ?? string.Empty);
+                    myCommand.Parameters.AddWithValue("@date", date ?? string.Empty);
                     myCommand.ExecuteNonQuery();
                 }
             }
