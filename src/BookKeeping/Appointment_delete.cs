@@ -129,14 +129,12 @@ namespace BookKeeping
             SqlConnection conn;
             DateTime startDate;
             DateTime endDate;
-            TimeSpan ts;
             int diffDays;
 
             if (MessageBox.Show("Are you sure Delete?", "Delete", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 startDate = fromDTP.Value;
                 endDate = toDTP.Value;
-                ts = endDate - startDate;
                 // The count is in calendar days, whatever the times, and the loop covers From to
                 // To. For example, From on the 1st and To on the 4th gives 3, so the 1st to the
                 // 4th are deleted; the same day deletes that day. A To before From deletes nothing.

@@ -27,7 +27,6 @@ namespace BookKeeping
                 string ConnString;
 
                 ConnString = ConnStr + ";" + ConnStr2 + dbFileName + "; Integrated Security = SSPI; Connection Timeout = 100";
-                string log_file_str = dbFileName.Split('.')[0] + "_log.ldf";
 
                 if (Directory.Exists(Dir) == false)
                 {
